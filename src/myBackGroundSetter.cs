@@ -26,7 +26,11 @@ class MyBackGroundSetter
         }
 
          // Set the bitmap
-        OSLayerInvocation.SystemParametersInfo(0x0014, 0, path, 3);
+        if (OSLayerInvocation.SystemParametersInfo(0x0014, 0, path, 3) == 0)
+        {
+          Console.Error.WriteLine("Could not set desktop background");
+          Environment.Exit(1);
+        }
 
         Console.WriteLine("Done");
    }
