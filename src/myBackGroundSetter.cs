@@ -26,7 +26,7 @@ class MyBackGroundSetter
         }
 
          // Set the bitmap
-        if (OSLayerInvocation.SystemParametersInfo(0x0014, 0, path, 3) == 0)
+        if (OSLayerInvocation.SystemParametersInfo(0x0014, 0, Path.GetFullPath(path), 3) == 0)
         {
           Console.Error.WriteLine("Could not set desktop background");
           Environment.Exit(1);
