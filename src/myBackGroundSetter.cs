@@ -29,7 +29,8 @@ class MyBackGroundSetter
         if (OSLayerInvocation.SystemParametersInfo(0x0014, 0, Path.GetFullPath(path), 3) == 0)
         {
           Console.Error.WriteLine("Could not set desktop background");
-          Environment.Exit(1);
+          Environment.ExitCode = 1;
+          return;
         }
 
         Console.WriteLine("Done");

@@ -21,7 +21,7 @@ out=$(mono "$exe" "$pic"); values=$(tr '\n' ' ' < "$key/values.xml")
 # a relative path is set as a full path
 (cd ~ && mono "$exe" my.png >/dev/null); [ "$(cat ~/.wallpaper)" = "$pic" ]; check relative-path
 
-# a missing picture: the call fails, so no Done and a failing exit status
+# a missing picture: no Done, a failing exit status
 out=$(mono "$exe" "$HOME/missing.png" 2>/dev/null); rc=$?
 [ $rc != 0 ] && [[ $out != *Done* ]]; check missing-picture
 
