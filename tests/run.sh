@@ -19,7 +19,7 @@ out=$(mono "$exe" "$pic"); values=$(tr '\n' ' ' < "$key/values.xml")
   $values == *'"TileWallpaper" type="string">0<'* && $(cat ~/.wallpaper) == "$pic" ]]; check job
 
 # a relative path is set as a full path
-(cd ~ && mono "$exe" my.png >/dev/null); [ "$(cat ~/.wallpaper)" = "$pic" ]; check relative-path
+(cd ~ && mono "$exe" my.png >/dev/null) && [ "$(cat ~/.wallpaper)" = "$pic" ]; check relative-path
 
 # a missing picture: no Done, a failing exit status
 out=$(mono "$exe" "$HOME/missing.png" 2>/dev/null); rc=$?
